@@ -1,0 +1,67 @@
+using System = global::System;
+using UnityEngine;
+
+[System.Serializable]
+public class PwdPhoneNumber : MonoBehaviour {
+	public string password = "4567";
+	bool checkPwd;
+	[System.NonSerialized]
+	public static bool showInputPwdPhoneNumber;
+
+	public GUISkin skinTexField;
+	public GUISkin skinOk;
+    string textFieldString = "password";
+    iPhoneKeyboard keyboard;
+
+    public GameObject xrayFront2;
+    public GameObject xrayBack2;
+
+	public virtual void Start () {
+		PlayerPrefs.SetString("PwdPhoneNumber", password);
+	}
+	
+	// Update is called once per frame
+    public virtual void Update () {
+		
+	}
+	  //Show gui input pwd
+	public virtual void OnGUI ()
+	{
+		if (showInputPwdPhoneNumber) {
+			GUI.BeginGroup (new Rect (Screen.width / 2 - 217.5f, Screen.height / 2 - 150, 435, 300));
+			
+			GUI.skin = skinTexField;
+			GUI.Box (new Rect (0, 0, 435, 300),"");
+			
+			if (GUI.Button (new Rect (117, 125, 200, 50), textFieldString)) {
+				keyboard = iPhoneKeyboard.Open (textFieldString);
+				checkPwd = false;
+			}
+			
+			if (keyboard != null)
+				textFieldString = keyboard.text;
+			
+			GUI.skin = skinOk;
+			
+			if (GUI.Button (new Rect (147, 180, 140, 50),"")) { 
+				if (textFieldString.ToString () == password.ToString ()) {
+					GameObject.FindWithTag("Manager").SendMessage("PasswordPhoneNumberTrue",password,SendMessageOptions.DontRequireReceiver);
+					showInputPwdPhoneNumber= false;
+					xrayFront2.active = false;
+					xrayFront2.renderer.enabled = false;
+					xrayBack2.active = false;
+					xrayBack2.renderer.enabled = false;
+
+				}else
+					checkPwd = true;	
+			}
+			if(checkPwd){
+				
+				GUI.color = Color.red;
+				GUI.Box (new Rect (80.95f, 230, 272.1f, 40),"");
+			}
+			
+			GUI.EndGroup ();
+		}
+	}
+}
