@@ -209,7 +209,7 @@ public class Player {
     }
 
     static void Call(string methodName) {
-        foreach (GameObject g in GameObject.scene.ToList().Where(g => g.active))
+        foreach (GameObject g in GameObject.scene.Where(g => g.active))
             foreach (Component component in g.components) {
                 GUI.skin = null;
                 GUI.color = Color.white;
