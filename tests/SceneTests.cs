@@ -11,6 +11,8 @@ public class SceneTests {
         PwdEmail.showInputPwdEmail = false;
         PwdPhoneNumber.showInputPwdPhoneNumber = false;
         GameObject.scene.Clear();
+        iPhoneKeyboard.last = null;
+        Time.time = 0;
         scene = Program.Build();
         Player.Start();
     }
@@ -47,6 +49,7 @@ public class SceneTests {
 
     [Fact]
     public void PhoneNumberPasswordAndTheManager() {
+        TextWriter output = Console.Out;
         StringWriter log = new StringWriter();
         Console.SetOut(log);
         scene.Play("tap 860 320");
@@ -63,6 +66,7 @@ public class SceneTests {
         scene.Play("tap 100 320");
         Enter("1234");
         Assert.Equal("1" + Environment.NewLine + "2", log.ToString().Trim());
+        Console.SetOut(output);
         Assert.Equal("offoff offoff", Images());
     }
 
