@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, which can't be had here: only what the scripts and example/ call.
-// No rendering or device; the camera looks straight down +z, one unit to a screen pixel, and the only
-// collider is a box. Player runs the player loop that Unity runs; GUI lists the controls it draws.
+// No rendering or device; GUI lists the controls it draws and Player runs the player loop.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,8 +24,7 @@ public struct Rect {
 
 public struct Color {
     public float r, g, b;
-    public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
-    public static Color red = new Color(1, 0, 0), white = new Color(1, 1, 1);
+    public static Color red = new Color { r = 1 }, white = new Color { r = 1, g = 1, b = 1 };
 }
 
 public class Mathf {
@@ -142,6 +140,7 @@ public struct RaycastHit {
     public Collider collider;
 }
 
+// Looks straight down +z, one unit to a screen pixel.
 public class Camera {
     public static Camera main = new Camera();
     public Ray ScreenPointToRay(Vector2 position) {
@@ -152,14 +151,11 @@ public class Camera {
 public class Physics {
     // Hits the nearest box of an active object that the ray passes through.
     public static bool Raycast(Ray ray, out RaycastHit hit) {
-        BoxCollider nearest = null;
-        foreach (GameObject g in GameObject.scene.Where(g => g.active))
-            foreach (BoxCollider box in g.components.OfType<BoxCollider>())
-                if (Math.Abs(ray.origin.x - box.center.x) <= box.size.x / 2 && Math.Abs(ray.origin.y - box.center.y) <= box.size.y / 2
-                    && box.center.z + box.size.z / 2 >= ray.origin.z && (nearest == null || box.center.z < nearest.center.z))
-                    nearest = box;
-        hit = new RaycastHit { collider = nearest };
-        return nearest != null;
+        hit = new RaycastHit { collider = GameObject.scene.Where(g => g.active).SelectMany(g => g.components.OfType<BoxCollider>())
+            .Where(box => Math.Abs(ray.origin.x - box.center.x) <= box.size.x / 2 && Math.Abs(ray.origin.y - box.center.y) <= box.size.y / 2
+                && box.center.z + box.size.z / 2 >= ray.origin.z)
+            .OrderBy(box => box.center.z).FirstOrDefault() };
+        return hit.collider != null;
     }
 }
 
