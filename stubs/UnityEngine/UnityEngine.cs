@@ -92,6 +92,7 @@ public class GameObject {
     public Renderer renderer = new Renderer();
     public Transform transform = new Transform();
     public List<Component> components = new List<Component>();
+    public Collider collider { get { return components.OfType<Collider>().FirstOrDefault(); } }
 
     public GameObject() { scene.Add(this); }
 
@@ -151,7 +152,7 @@ public class Camera {
 public class Physics {
     // Hits the nearest box of an active object that the ray passes through.
     public static bool Raycast(Ray ray, out RaycastHit hit) {
-        hit = new RaycastHit { collider = GameObject.scene.Where(g => g.active).SelectMany(g => g.components.OfType<BoxCollider>())
+        hit = new RaycastHit { collider = GameObject.scene.Where(g => g.active).Select(g => g.collider).OfType<BoxCollider>()
             .Where(box => Math.Abs(ray.origin.x - box.center.x) <= box.size.x / 2 && Math.Abs(ray.origin.y - box.center.y) <= box.size.y / 2
                 && box.center.z + box.size.z / 2 >= ray.origin.z)
             .OrderBy(box => box.center.z).FirstOrDefault() };
