@@ -191,22 +191,22 @@ public class GUI {
     }
 }
 
-// The player loop, which Unity runs: Start once, then Update and OnGUI each frame, called by name
-// on each behaviour of an active object, with GUI.skin null and GUI.color white.
+// The player loop, which Unity runs: Start once on every behaviour, then Update and OnGUI each frame on each
+// behaviour of an active object, called by name, with GUI.skin null and GUI.color white.
 public class Player {
-    public static void Start() { Call("Start"); }
+    public static void Start() { Call("Start", GameObject.scene); }
 
     public static void Frame(float deltaTime, iPhoneTouch[] touches) {
         Time.deltaTime = deltaTime;
         Time.time += deltaTime;
         iPhoneInput.touches = touches;
         GUI.drawn.Clear();
-        Call("Update");
-        Call("OnGUI");
+        Call("Update", GameObject.scene.Where(g => g.active));
+        Call("OnGUI", GameObject.scene.Where(g => g.active));
     }
 
-    static void Call(string methodName) {
-        foreach (GameObject g in GameObject.scene.Where(g => g.active))
+    static void Call(string methodName, IEnumerable<GameObject> objects) {
+        foreach (GameObject g in objects)
             foreach (Component component in g.components) {
                 GUI.skin = null;
                 GUI.color = Color.white;
