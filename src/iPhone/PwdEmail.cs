@@ -44,7 +44,7 @@ public class PwdEmail : MonoBehaviour {
             GUI.skin = skinOk;
 
             if (GUI.Button (new Rect (147, 180, 140, 50), "")) { 
-                if (textFieldString.ToString () == password.ToString ()) {
+                if (textFieldString == password) {
 					GameObject.FindWithTag("Manager").SendMessage("PasswordEmailTrue",password,SendMessageOptions.DontRequireReceiver);
                     showInputPwdEmail = false;
                     xrayFront1.active = false;

@@ -43,7 +43,7 @@ public class PwdPhoneNumber : MonoBehaviour {
 			GUI.skin = skinOk;
 			
 			if (GUI.Button (new Rect (147, 180, 140, 50),"")) { 
-				if (textFieldString.ToString () == password.ToString ()) {
+				if (textFieldString == password) {
 					GameObject.FindWithTag("Manager").SendMessage("PasswordPhoneNumberTrue",password,SendMessageOptions.DontRequireReceiver);
 					showInputPwdPhoneNumber= false;
 					xrayFront2.active = false;
