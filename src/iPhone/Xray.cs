@@ -74,14 +74,14 @@ public class Xray : MonoBehaviour {
         
     }
 
-	public virtual void PasswordEmailTrue(string a){
+	public virtual void PasswordEmailTrue(string password){
 		enterPwd2Success++;
-        EnterPwdEmailTrue = a; 
+        EnterPwdEmailTrue = password; 
         Debug.Log(enterPwd2Success);
     }
-	public virtual void PasswordPhoneNumberTrue(string a){
+	public virtual void PasswordPhoneNumberTrue(string password){
 		enterPwd2Success++;
-        EnterPwdPhoneNumberTrue = a;
+        EnterPwdPhoneNumberTrue = password;
         Debug.Log(enterPwd2Success);
     }
 	
