@@ -1,10 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class PwdEmail : MonoBehaviour {
     public string password = "1234";
     bool checkPwd;
-    [System.NonSerialized]
     public static bool showInputPwdEmail;
 
     public GUISkin skinTexField;

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class PwdPhoneNumber : MonoBehaviour {
 	public string password = "4567";
 	bool checkPwd;
-	[System.NonSerialized]
 	public static bool showInputPwdPhoneNumber;
 
 	public GUISkin skinTexField;

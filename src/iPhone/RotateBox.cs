@@ -1,9 +1,7 @@
 using UnityEngine;
 
-[System.Serializable]
 public enum RotateLeftRight {rotateLeft,rotateRight};
 
-[System.Serializable]
 public class RotateBox : MonoBehaviour {
     public float speedRotate;
     public RotateLeftRight rotateLR;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class ScanXray : MonoBehaviour {
     public GameObject scanF;
     public GameObject scanB;

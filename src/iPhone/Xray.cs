@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Xray : MonoBehaviour {
     public GameObject xrayFront1;
     public GameObject xrayFront2;
