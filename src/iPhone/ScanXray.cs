@@ -16,9 +16,7 @@ public class ScanXray : MonoBehaviour {
 	
 	// Update is called once per frame
     public virtual void Update () {
-        float offsetY = 0;
-		
-        offsetY += Mathf.Sin (Time.time * speed) * limitSin;
+        float offsetY = Mathf.Sin (Time.time * speed) * limitSin;
         scanF.renderer.material.mainTextureOffset = new Vector2 (0,offsetY);
 		scanB.renderer.material.mainTextureOffset = new Vector2 (0,offsetY);
 	}
