@@ -88,7 +88,7 @@ public class Xray : MonoBehaviour {
     {
         foreach(iPhoneTouch touch in iPhoneInput.touches){
             Ray ray = Camera.main.ScreenPointToRay(touch.position);
-                RaycastHit hit = new RaycastHit ();
+                RaycastHit hit;
                 if((touch.phase == iPhoneTouchPhase.Ended) && Physics.Raycast(ray,out hit)){
                     Debug.DrawLine(ray.origin,ray.direction*10000);
                     if(hit.collider.gameObject.tag=="X1"){
